@@ -13,10 +13,18 @@ public class RadarTest : MonoBehaviour
 
     public RadarTest()
     {
-        // Screen.width / 2 is integer division before conversion, so an odd width of 1025 gives
-        // 512, not 512.5.
-        this.halfScreenWidth = Screen.width / 2;
-        this.halfScreenHeight = Screen.height / 2;
+        this.halfScreenWidth = Screen.width / 2f;
+        this.halfScreenHeight = Screen.height / 2f;
+    }
+
+    public virtual void Start()
+    {
+        this.cam = Camera.main;
+    }
+
+    public virtual void Update()
+    {
+        this.enemyRadar();
     }
 
     public virtual void enemyRadar()

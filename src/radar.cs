@@ -53,7 +53,7 @@ public class radar : MonoBehaviour
             object blipX = null;
             object blipY = null;
             // The sign of the offset picks the edge: an enemy with smaller x than the radar goes
-            // to the right edge, 20 pixels in.
+            // to the left edge, 20 pixels in.
             if (deltaX > (0))
                 blipX = 20;
             else
