@@ -23,15 +23,13 @@ public class missileScript : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        missileScript gameObjectMissileScript = this;
-        StartCoroutine(gameObjectMissileScript.AutoExplode());
+        StartCoroutine(this.AutoExplode());
         this.attack = false;
     }
 
     public virtual void Update()
     {
-        bool attackt = true;
-        if (this.attack == attackt)
+        if (this.attack)
         {
             var mytarget = this.target.position - this.transform.position;
             var targetRotation = Quaternion.LookRotation(mytarget);
