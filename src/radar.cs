@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -50,8 +49,8 @@ public class radar : MonoBehaviour
         {
             float deltaX = radarPosition.x - objectPosition.x;
             float deltaZ = radarPosition.z - objectPosition.z;
-            object blipX = null;
-            object blipY = null;
+            float blipX;
+            float blipY;
             // The sign of the offset picks the edge: an enemy with smaller x than the radar goes
             // to the left edge, 20 pixels in.
             if (deltaX > (0))
@@ -76,11 +75,11 @@ public class radar : MonoBehaviour
                 // 12.5 but |deltaZ| exceeds 9.3, and nothing is drawn when both are inside.
                 if ((deltaX > 12.5f) || !(deltaX >= -12.5f))
                 {
-                    GUI.DrawTexture(new Rect(RuntimeServices.UnboxSingle(blipX), this.mapCenter.y + mapPosY, 2, 2), ((Texture)RuntimeServices.Coerce(aTexture, typeof(Texture))));
+                    GUI.DrawTexture(new Rect(blipX, this.mapCenter.y + mapPosY, 2, 2), (Texture)aTexture);
                 }
                 else if ((deltaZ > 9.3f) || !(deltaZ >= -9.3f))
                 {
-                    GUI.DrawTexture(new Rect(this.mapCenter.x + mapPosX, RuntimeServices.UnboxSingle(blipY), 2, 2), ((Texture)RuntimeServices.Coerce(aTexture, typeof(Texture))));
+                    GUI.DrawTexture(new Rect(this.mapCenter.x + mapPosX, blipY, 2, 2), (Texture)aTexture);
                 }
         }
     }
