@@ -33,9 +33,9 @@ public class radar : MonoBehaviour
             
         asteroidBelt = GameObject.FindGameObjectsWithTag("Enemy");
         
-        foreach (GameObject ua in asteroidBelt)
-            if (!ua.renderer.isVisible)
-                DrawBlip(ua, blipTexture);
+        foreach (GameObject asteroid in asteroidBelt)
+            if (!asteroid.renderer.isVisible)
+                DrawBlip(asteroid, blipTexture);
     }
 
     public virtual void DrawBlip(object asteroid, object aTexture)
